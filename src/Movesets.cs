@@ -840,8 +840,7 @@ public class Movesets : MonoBehaviour
         kun = Instantiate(kunai, kunai.transform.position, kunai.transform.rotation);
         kun.SetActive(true);
         rb = kun.GetComponent<Rigidbody2D>();
-        // The force is scaled by the frame time, so how far it flies depends on the frame rate.
-        rb.AddForce(Vector2.right * _force*Time.deltaTime);
+        rb.AddForce(Vector2.right * _force);
         Destroy(kun, 2.2f);
     }
 }

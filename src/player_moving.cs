@@ -38,14 +38,12 @@ public class player_moving : MonoBehaviour
 
     void Update()
     {
-        // Both checks run in the same frame, so holding LeftControl flips the cursor lock back and
-        // forth every frame.
-        if(Input.GetKey(KeyCode.LeftControl) && Cursor.visible)
+        if(Input.GetKeyDown(KeyCode.LeftControl) && Cursor.visible && attack_scrip.player_num == 1)
         {
             Cursor.lockState = CursorLockMode.Locked;
             Cursor.visible = false;
         }
-        if (Input.GetKey(KeyCode.LeftControl) && !Cursor.visible)
+        else if (Input.GetKeyDown(KeyCode.LeftControl) && !Cursor.visible && attack_scrip.player_num == 1)
         {
             Cursor.lockState = CursorLockMode.None;
             Cursor.visible = true;
