@@ -67,7 +67,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour s in Scripts())
             {
-                if (s.gameObject.activeSelf && live.Contains(s.gameObject))
+                if (s.gameObject.activeSelf)
                     s.Call(message);
             }
         }
