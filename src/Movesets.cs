@@ -374,6 +374,7 @@ public class Movesets : MonoBehaviour
             {
                 combo_count = 2;
                 canAttack = false;
+                interval = baseInt;
                 animator.SetTrigger("atk2");
                 attacking = true;
                 hasAttacked = true;
@@ -433,6 +434,7 @@ public class Movesets : MonoBehaviour
             {
                 combo_count = 2;
                 canAttack = false;
+                interval = baseInt;
                 animator.SetTrigger("atk2");
                 attacking = true;
                 hasAttacked = true;
@@ -755,8 +757,12 @@ public class Movesets : MonoBehaviour
                 }
             }
         }
-        // Set even after a hit; enemyDetect = 1 starts the endult timer in Sas() either way.
-        animator.SetTrigger("chidoriFail");
+        // The fail trigger only without a hit; enemyDetect = 1 starts the endult timer in Sas()
+        // either way.
+        if (!usingUlt)
+        {
+            animator.SetTrigger("chidoriFail");
+        }
         enemyDetect = 1;
         cutscene_movement_check = false;
     }

@@ -155,6 +155,7 @@ public class jobs
         a.Fire(2, "chidoriRun");
         a.Fire(2, "Chidori_AOE");
         Assert.True(S(a.naruto).In_CutScene);
+        Assert.DoesNotContain("chidoriFail", a.sasuke.GetComponent<Animator>().triggers);
         Assert.Equal(new[] { "chidori" }, a.cutscene_cam.triggers);
         a.Fire(2, "chidoriDamage");
         a.Fire(2, "ChidoriHit");
@@ -297,6 +298,13 @@ public class jobs
         Assert.Equal(1, M(a.naruto).combo_count);
         a.Hold(10);
         Assert.Equal(0, M(a.naruto).combo_count);
+        for (int i = 0; i < 2; i++)
+        {
+            a.Hold(1, KeyCode.J);
+            a.Hold(20);
+        }
+        Assert.Equal(2, M(a.naruto).combo_count);
+        a.Hold(40);
         for (int i = 0; i < 3; i++)
         {
             a.Hold(1, KeyCode.J);
