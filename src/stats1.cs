@@ -325,8 +325,6 @@ public class stats1 : MonoBehaviour
         {
             speed = 0;
 
-            int soundnumber = Random.Range(1, 3);
-
             animator.SetTrigger("Damaged");
             SpeedBack();
             special_Hit = false;
